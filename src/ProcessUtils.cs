@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.Security.Principal;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Windows.Forms;
+
+namespace RalbeTia.Models
+{
+    static internal class NativeMethods
+    {
+        [DllImport("advapi32.dll", SetLastError = true)]
+        public static extern bool OpenProcessToken(IntPtr processHandle, UInt32 desiredAccess, out IntPtr tokenHandle);
+
+        /// <summary>
+        /// TOKEN_QUERY is the only access asked for, because reading the token's user needs nothing
+        /// more.
+        /// </summary>
+        public static UInt32 TOKEN_QUERY = (0x00000008);
+    }
+
+	static internal class ProcessUtils
+    {
+
+        public static string GetProcessUser(Process Proc)
+        {
+
+            string strUser = null;
+            Application.DoEvents();
+            IntPtr intPointer = IntPtr.Zero;
+
+			// The result is not checked. A failed open leaves the pointer at zero, which
+			// WindowsIdentity rejects by throwing.
+			NativeMethods.OpenProcessToken(Proc.Handle, NativeMethods.TOKEN_QUERY, out intPointer);
+
+			WindowsIdentity winIdentity = null;
+
+			winIdentity = new WindowsIdentity(intPointer);
+
+			strUser = winIdentity.Name;
+
+			Application.DoEvents();
+
+			return strUser.ToString();
+
+		}
+
+		/// <summary>
+		/// Returns the SID in string form, for example S-1-5-21-..., which strDesktopPath compares
+		/// between this process and its parent.
+		/// </summary>
+		public static string GetProcessOwnerSID(Process Proc)
+        {
+
+			SecurityIdentifier strUser = null;
+
+			Application.DoEvents();
+            IntPtr intPointer = IntPtr.Zero;
+
+			NativeMethods.OpenProcessToken(Proc.Handle, NativeMethods.TOKEN_QUERY, out intPointer);
+
+
+			WindowsIdentity winIdentity = null;
+
+			winIdentity = new WindowsIdentity(intPointer);
+
+			strUser = winIdentity.User;
+            
+            winIdentity = null;
+            Proc = null;
+            intPointer = IntPtr.Zero;
+
+			Application.DoEvents();
+
+
+			return strUser.ToString();
+
+		}
+
+		public static Process GetCurrentProc
+		{
+			get
+			{
+
+				Process prcCurrentProc = Process.GetCurrentProcess();
+
+				return prcCurrentProc;
+			}
+		}
+
+
+		public static Process GetParentProc
+		{
+			get
+			{
+
+				Process prcCurrentProc = Process.GetCurrentProcess();
+
+
+				int intParentPID = 0;
+                intParentPID = Process.GetProcessById(prcCurrentProc.Id).Parent().Id;
+
+
+				// A parent id of 0 is treated as no parent and gives null.
+				if (intParentPID != 0){
+
+					Process prcParentProc = Process.GetProcessById(intParentPID);
+
+					intParentPID = 0;
+
+					prcCurrentProc = null;
+
+					return prcParentProc;
+
+				} else {
+                    return null;
+                }
+
+			}
+
+		}
+
+    }
+
+}

@@ -79,16 +79,16 @@ namespace RalbeTia.Models
                         // name.
                         switch (scEachSrv.ServiceName.ToLower())
                         {
-                            case "ektronwindowsservices40":
+                            case "jallavikwindowsservices40":
                                 GlobalVars.JallavikSrv4Path = GetRegValues.GetServiceImagePath(scEachSrv.ServiceName, 4);
                                 break;
-                            case "ektronwindowsservices30":
+                            case "jallavikwindowsservices30":
                                 GlobalVars.JallavikSrv3Path = GetRegValues.GetServiceImagePath(scEachSrv.ServiceName, 3);
                                 break;
-                            case "ektronsolradminservice2.0":
+                            case "jallaviksolradminservice2.0":
                                 GlobalVars.strSolrAdminServiceName = scEachSrv.ServiceName;
                                 break;
-                            case "ektronsolradminservice1.0":
+                            case "jallaviksolradminservice1.0":
                                 GlobalVars.strSolrAdminServiceName = scEachSrv.ServiceName;
                                 break;
                         }

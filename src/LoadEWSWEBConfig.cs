@@ -73,7 +73,7 @@ namespace RalbeTia.Models
                         dirEWS = new DirectoryInfo(GlobalVars.JallavikBasePath);
 
                         //  Each directory holding the EWS currently like: JallavikWindowsService, JallavikWindowsService2, JallavikWindowsService3
-                        GlobalVars.ArrEWSDir.AddRange(dirEWS.GetDirectories().Where(TempDir => TempDir.FullName.ToLower().Contains("ektronwindowsservice")).ToList());
+                        GlobalVars.ArrEWSDir.AddRange(dirEWS.GetDirectories().Where(TempDir => TempDir.FullName.ToLower().Contains("jallavikwindowsservice")).ToList());
                         if (GlobalVars.ArrEWSDir.Count > 0)
                         {
                             foreach (DirectoryInfo TempEWSDir in GlobalVars.ArrEWSDir)
@@ -81,7 +81,7 @@ namespace RalbeTia.Models
                                 dirEWS = new DirectoryInfo(TempEWSDir.FullName);
                                 // The 3.0 file is matched by a "contains" test, while the 4.0 file
                                 // needs an exact name match.
-                                arrEWSFile.AddRange(dirEWS.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains("jallavik.asm.ektronservices30.exe.config") || TempFile.Name.ToLower() == "jallavik.asm.ektronservices40.exe.config").ToList());
+                                arrEWSFile.AddRange(dirEWS.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains("jallavik.asm.jallavikservices30.exe.config") || TempFile.Name.ToLower() == "jallavik.asm.jallavikservices40.exe.config").ToList());
                             }
                         }
                         // The EWS config is loaded only when exactly one candidate file exists

@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
-using LCAppLogWriter;
 using Microsoft.Win32;
 
 namespace RalbeTia.Models
@@ -59,7 +58,7 @@ namespace RalbeTia.Models
                 var AdminServicePath = GlobalVars.strSolrBasePath + @"\Administrative Service";
                 var WebRegistrationPath = GlobalVars.strSolrBasePath + @"\Web\SolrAdminConsole";
                 var CrawlDBPath = GlobalVars.strSolrBasePath + @"\ManifoldCF\core\crawldb";
-                var JallavikCrawlDB = "ektroncrawldb.data";
+                var JallavikCrawlDB = "jallavikcrawldb.data";
 
                 // Start the LogCollection process
 
@@ -559,9 +558,9 @@ namespace RalbeTia.Models
                         LogWriter.WriteTxtLogEntry("Writing tmp files To The Collector");
                         // Each call lists one extension from the Windows temp folder. The three
                         // returned texts are joined into one file in the order tmp, err, out.
-                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".tmp");
-                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".err");
-                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".out");
+                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".tmp", true);
+                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".err", true);
+                        strTmpFiles = strTmpFiles + ExportToTXT.WriteFileOrFoldersListToTxt("C:\\Windows\\Temp", GlobalVars.strLogSavePath, "", ".out", true);
                         ExportToTXT.WriteTxtToFile("Win Temp Folder Files.txt", GlobalVars.strLogSavePath, strTmpFiles);
 
                         ExportToTXT.OutputInfoToTxt(GlobalVars.strLogSavePath);
@@ -670,15 +669,15 @@ namespace RalbeTia.Models
 
                                 LogWriter.WriteListLogEntry("Writing 'EWS Database Files' To The Collector");
                                 LogWriter.WriteTxtLogEntry("Writing 'EWS Database Files' To The Collector");
-                                // Sub-folder names are appended directly, so each EWS FullName
-                                // must already end with a separator.
-                                GetFiles.GetLogFiles(ewsdir.FullName + "database", GlobalVars.strLogSavePath + strEWSText + "\\Database", false, false, 0, false,false);
+                                // FullName from GetDirectories has no trailing separator, so one
+                                // is added before each sub-folder name.
+                                GetFiles.GetLogFiles(ewsdir.FullName + "\\database", GlobalVars.strLogSavePath + strEWSText + "\\Database", false, false, 0, false,false);
 
                                 LogWriter.WriteListLogEntry("Writing 'EWS Logs' To The Collector");
                                 LogWriter.WriteTxtLogEntry("Writing 'EWS Logs' To The Collector");
                                 // Only the log copies pass true as the first flag with 3 as the
                                 // count. The config and database copies pass false and 0.
-                                GetFiles.GetLogFiles(ewsdir.FullName + "log", GlobalVars.strLogSavePath + strEWSText + "\\Logs", true, false, 3,false,false);
+                                GetFiles.GetLogFiles(ewsdir.FullName + "\\log", GlobalVars.strLogSavePath + strEWSText + "\\Logs", true, false, 3,false,false);
                             }
                         }
                         else

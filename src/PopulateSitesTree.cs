@@ -80,7 +80,7 @@ namespace RalbeTia.Models
                             {
                                 // In Solr mode only sites whose name contains this text, in any
                                 // case, are listed.
-                                if (site.Name.ToLower().Contains("ektronsolrsearch"))
+                                if (site.Name.ToLower().Contains("jallaviksolrsearch"))
                                 {
                                     TreeNode nodeSite = new TreeNode();
                                     nodeSite = parentWebSites.Nodes.Add(site.Name + " - " + site.ServerState.ToString());

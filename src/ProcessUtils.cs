@@ -48,7 +48,8 @@ namespace RalbeTia.Models
 
 		/// <summary>
 		/// Returns the SID in string form, for example S-1-5-21-..., which strDesktopPath compares
-		/// between this process and its parent.
+		/// between this process and its parent. A null process or a SID that cannot be read (Mono
+		/// does not implement WindowsIdentity.User) gives "".
 		/// </summary>
 		public static string GetProcessOwnerSID(Process Proc)
         {
@@ -58,6 +59,8 @@ namespace RalbeTia.Models
 			Application.DoEvents();
             IntPtr intPointer = IntPtr.Zero;
 
+			try
+			{
 			NativeMethods.OpenProcessToken(Proc.Handle, NativeMethods.TOKEN_QUERY, out intPointer);
 
 
@@ -75,6 +78,13 @@ namespace RalbeTia.Models
 
 
 			return strUser.ToString();
+			}
+			catch (Exception ex)
+			{
+				LogWriter.WriteTxtLogEntry("Error Getting Process Owner SID - GetProcessOwnerSID", true, ex);
+				LogWriter.WriteEventLogEntry("Error Getting Process Owner SID - GetProcessOwnerSID", true, false, ex);
+				return "";
+			}
 
 		}
 
@@ -99,10 +109,19 @@ namespace RalbeTia.Models
 
 
 				int intParentPID = 0;
+				try
+				{
                 intParentPID = Process.GetProcessById(prcCurrentProc.Id).Parent().Id;
+				}
+				catch (Exception ex)
+				{
+					LogWriter.WriteTxtLogEntry("Error Getting Parent Process - GetParentProc", true, ex);
+					LogWriter.WriteEventLogEntry("Error Getting Parent Process - GetParentProc", true, false, ex);
+				}
 
 
-				// A parent id of 0 is treated as no parent and gives null.
+				// A parent id of 0, or a parent that cannot be found, is treated as no parent and
+				// gives null.
 				if (intParentPID != 0){
 
 					Process prcParentProc = Process.GetProcessById(intParentPID);

@@ -620,8 +620,8 @@ namespace RalbeTia
                     lblCollectorStatus.Text = "Getting Solr Install Path";
                     txtRootSitePath.Text = "Getting Solr Install Path";
                     txtSolrBasePath.Text = "Getting Solr Install Path";
-                    GlobalVars.strSolrBasePath = (GlobalVars.strSolrVersion == "Search1.0") ? strSolrDetails.BasePath + @"\" + GlobalVars.strSolrVersion : strSolrDetails.BasePath;
                     GlobalVars.strSolrVersion = strSolrDetails.Version;
+                    GlobalVars.strSolrBasePath = (GlobalVars.strSolrVersion == "Search1.0") ? strSolrDetails.BasePath + @"\" + GlobalVars.strSolrVersion : strSolrDetails.BasePath;
                     txtSolrBasePath .Text = GlobalVars.strSolrBasePath;
                     // The text-changed handler enables the save buttons only in CMS mode, so in
                     // Solr mode they stay off until the checks below pass.

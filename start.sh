@@ -1,0 +1,17 @@
+#!/bin/bash
+# Starts RalbeTia under Mono against the example machine in stubs/machine (see README): the SQL
+# Server and Solr Query Service stand-ins on 127.0.0.1, stopped again when the program closes.
+ROOT=$(cd "$(dirname "$0")" && pwd)
+EXE="$ROOT/src/bin/Debug/net48/RalbeTia.exe"
+[ -f "$EXE" ] || dotnet build "$ROOT/src/RalbeTia.csproj" -v q || exit 1
+source "$ROOT/stubs/machine/env.sh"
+python3 "$ROOT/stubs/sqlserver/sqlservr.py" & SQL=$!
+python3 "$ROOT/stubs/solr/JallavikSolrAdminService.py" & SOLR=$!
+trap 'kill $SQL $SOLR' EXIT
+cd "$ROOT/stubs/machine/drive"
+export LD_PRELOAD="$(dirname "$EXE")/libwinpath.so"
+if [ -n "$DISPLAY" ]; then
+    mono "$EXE"
+else
+    xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox & mono "$0"' "$EXE"
+fi

@@ -1,0 +1,1 @@
+<html><body>Jallavik CMS</body></html>

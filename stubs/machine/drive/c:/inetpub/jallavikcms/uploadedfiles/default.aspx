@@ -1,0 +1,1 @@
+<html><body>uploadedfiles</body></html>

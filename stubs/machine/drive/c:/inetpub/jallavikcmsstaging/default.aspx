@@ -1,0 +1,1 @@
+<html><body>Staging</body></html>

@@ -1,0 +1,1 @@
+<html><body>workarea</body></html>

@@ -16,8 +16,8 @@ class Handler(BaseHTTPRequestHandler):
             self.send_error(404)
             return
         with open(TEXT_FILE, encoding='utf-8') as f:
-            paragraphs = ''.join('<p>%s</p>' % html.escape(p) for p in f.read().split('\n\n'))
-        body = ('<html><head><title>SolrQueryService Service</title></head><body>%s</body></html>' % paragraphs).encode('utf-8')
+            text = html.escape(f.read(), quote=False)
+        body = ('<html><head><title>SolrQueryService Service</title></head><body><pre>%s</pre></body></html>' % text).encode('utf-8')
         self.send_response(200)
         self.send_header('Content-Type', 'text/html; charset=UTF-8')
         self.send_header('Content-Length', str(len(body)))

@@ -5,7 +5,7 @@
 ROOT=$(cd "$(dirname "$0")" && pwd)
 BIN="$ROOT/tests/bin/Debug/net48"
 dotnet build "$ROOT/tests/RalbeTia.Tests.csproj" -nologo -v q || exit 1
-cp "$ROOT"/src/bin/Debug/net48/lib*.so ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net452/* "$BIN/"
+cp "$ROOT"/src/bin/Debug/net48/lib*.so "$BIN/"
 export RALBETIA_RUN="${TMPDIR:-/tmp}/ralbetia-test"
 export HOME="$RALBETIA_RUN/home"
 source "$ROOT/stubs/machine/env.sh"

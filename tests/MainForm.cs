@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -6,6 +7,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Ionic.Zip;
 using Microsoft.Win32;
 using RalbeTia;
 using RalbeTia.Models;
@@ -65,6 +67,40 @@ namespace RalbeTia.Tests
             Run(() => box.Controls.OfType<Button>().First(b => b.Text == button).PerformClick());
             Form.EndInvoke(pending);
             return text;
+        }
+
+        public void CmsMode()
+        {
+            Run(() => Form.rdbCollectJallavikLogs.PerformClick());
+        }
+
+        public void SolrMode()
+        {
+            Run(() => { Form.rdbCollectSolrLogs.Enabled = true; Form.rdbCollectSolrLogs.PerformClick(); });
+        }
+
+        /// <summary>
+        /// Clicks a site in the IIS tree (after its root node, so the selection always changes).
+        /// </summary>
+        public void SelectSite(string name)
+        {
+            Run(() =>
+            {
+                TreeNode root = Form.tvIISSites.Nodes[0];
+                Form.tvIISSites.SelectedNode = root;
+                Form.tvIISSites.SelectedNode = root.Nodes.Cast<TreeNode>().Single(node => node.Name == name);
+            });
+        }
+
+        /// <summary>
+        /// The names and texts of the entries of the newest zip in the folder whose name starts
+        /// with the prefix.
+        /// </summary>
+        public static Dictionary<string, string> NewestZip(string folder, string prefix)
+        {
+            string zip = new DirectoryInfo(folder).GetFiles(prefix + "*.zip").OrderBy(f => f.LastWriteTime).Last().FullName;
+            using (ZipFile file = ZipFile.Read(zip))
+                return file.Entries.Where(e => !e.IsDirectory).ToDictionary(e => e.FileName, e => new StreamReader(e.OpenReader()).ReadToEnd());
         }
 
         public void StopSolr()

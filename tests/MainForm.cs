@@ -58,9 +58,10 @@ namespace RalbeTia.Tests
         /// </summary>
         public string RunAnswering(Action action, string button)
         {
+            Form[] before = Run(() => Application.OpenForms.Cast<Form>().ToArray());
             IAsyncResult pending = Form.BeginInvoke(action);
             Form box = null;
-            Wait(() => (box = Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Controls.OfType<Button>().Any(b => b.Text == button)))) != null);
+            Wait(() => (box = Run(() => Application.OpenForms.Cast<Form>().Except(before).FirstOrDefault(f => f.Controls.OfType<Button>().Any(b => b.Text == button)))) != null);
             // Mono's message box paints its text itself, so the text is read from its fields.
             string text = Run(() => box.Text + " " + string.Join(" ", box.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
                 .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));

@@ -10,7 +10,7 @@ export RALBETIA_RUN="${TMPDIR:-/tmp}/ralbetia-test"
 export HOME="$RALBETIA_RUN/home"
 source "$ROOT/stubs/machine/env.sh"
 cd "$ROOT/stubs/machine/drive"
-xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox & LD_PRELOAD="$0/libwinpath.so" mono "$0/xunit.console.exe" "$0/RalbeTia.Tests.dll" -noappdomain -noshadow -parallel none -xml "$1" $RALBETIA_TEST_ARGS' "$BIN" "$RUN/results.xml"
+xvfb-run -a -s "-screen 0 1024x768x24" bash -c 'openbox & LD_PRELOAD="$0/libwinpath.so" mono "$0/xunit.console.exe" "$0/RalbeTia.Tests.dll" -noappdomain -noshadow -parallel none -xml "$1"' "$BIN" "$RUN/results.xml"
 python3 - "$RUN/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

@@ -10,7 +10,6 @@ namespace RalbeTia.Tests
     [Collection("MainForm")]
     public class CmsCollectionTests
     {
-        private static readonly string Desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
         private readonly MainForm main;
 
         public CmsCollectionTests(MainForm main)
@@ -24,7 +23,7 @@ namespace RalbeTia.Tests
             GlobalVars.PressedKeys = keys == null ? null : new KeyEventArgs(keys.Value);
             main.Run(() => main.Form.btnSaveLogsToDesktop.PerformClick());
             GlobalVars.PressedKeys = null;
-            return MainForm.NewestZip(Desktop, "CMSLogs - " + Environment.MachineName + "-");
+            return MainForm.NewestZip(MainForm.Desktop, "CMSLogs - " + Environment.MachineName + "-");
         }
 
         [Fact]

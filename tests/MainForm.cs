@@ -24,6 +24,7 @@ namespace RalbeTia.Tests
     /// </summary>
     public sealed class MainForm : IDisposable
     {
+        public static readonly string Desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
         public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "..", "..", "..", ".."));
         internal frmRalbeTia Form { get; private set; }
         private readonly Thread uiThread;

@@ -12,7 +12,6 @@ namespace RalbeTia.Tests
     {
         private const string JavaKeys = @"Software\JavaSoft";
         private const string SolrKey = @"Software\Wow6432Node\JallavikSolrSearch";
-        private static readonly string Desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
         private static readonly string RightsFile = Environment.GetEnvironmentVariable("RALBETIA_LSA_RIGHTS");
         private readonly MainForm main;
 
@@ -115,7 +114,7 @@ namespace RalbeTia.Tests
             File.Delete(RightsFile);
             main.SolrMode();
             Assert.Contains("Does Not Have The Required Logon As Service Rights", main.RunAnswering(() => main.Form.btnSaveLogsToDesktop.PerformClick(), "Yes"));
-            var zip = MainForm.NewestZip(Desktop, "SolrLogs - " + Environment.MachineName + "-");
+            var zip = MainForm.NewestZip(MainForm.Desktop, "SolrLogs - " + Environment.MachineName + "-");
 
             string[] expected = { "InstalledSolrServices.txt", "SystemInfo.txt", "IIS Site Bindings.txt", "hosts.txt", "Solr DB Filesizes.txt",
                 "CPU Core Usage.txt", "Memory Usage.txt", "Solr Details.txt", "Running Processes List.csv", "ProxySettings.txt",
@@ -137,7 +136,7 @@ namespace RalbeTia.Tests
             File.Delete(RightsFile);
             main.SolrMode();
             main.RunAnswering(() => main.Form.btnSaveLogsToDesktop.PerformClick(), "No");
-            var zip = MainForm.NewestZip(Desktop, "SolrLogs - " + Environment.MachineName + "-");
+            var zip = MainForm.NewestZip(MainForm.Desktop, "SolrLogs - " + Environment.MachineName + "-");
             Assert.EndsWith("Logon As Service Rights = False", zip["SolrAdminServiceLogonRights.txt"]);
             Assert.False(File.Exists(RightsFile));
         }

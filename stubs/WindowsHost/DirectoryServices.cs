@@ -4,8 +4,8 @@
 // is an IIsWebServer child named by its id, with ServerComment, ServerState (started 2, stopped 4)
 // and a ROOT child whose Path is the physical path; AppPools holds the application pools. A
 // machine without that file has no IIS, and binding fails as ADSI does there.
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
@@ -42,18 +42,10 @@ namespace System.DirectoryServices
         }
     }
 
-    public class DirectoryEntries : IEnumerable
+    public class DirectoryEntries : ReadOnlyCollection<DirectoryEntry>
     {
-        private readonly List<DirectoryEntry> entries;
-
-        internal DirectoryEntries(List<DirectoryEntry> entries)
+        internal DirectoryEntries(List<DirectoryEntry> entries) : base(entries)
         {
-            this.entries = entries;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return entries.GetEnumerator();
         }
     }
 
@@ -118,7 +110,7 @@ namespace System.DirectoryServices
             foreach (XElement pool in config.Descendants("applicationPools").Elements("add"))
                 appPools.children.Add(new DirectoryEntry((string)pool.Attribute("name"), "IIsApplicationPool"));
 
-            string relative = path.Length >= W3svcPath.Length && string.Equals(path.Substring(0, W3svcPath.Length), W3svcPath, StringComparison.OrdinalIgnoreCase) ? path.Substring(W3svcPath.Length).Trim('/') : null;
+            string relative = path.StartsWith(W3svcPath, StringComparison.OrdinalIgnoreCase) ? path.Substring(W3svcPath.Length).Trim('/') : null;
             if (relative == null || (relative != "" && !string.Equals(relative, "AppPools", StringComparison.OrdinalIgnoreCase)))
                 throw new COMException("The system cannot find the path specified.", unchecked((int)0x80070003));
 

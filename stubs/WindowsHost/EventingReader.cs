@@ -43,12 +43,13 @@ namespace System.Diagnostics.Eventing.Reader
                 throw new EventLogException("The file exists.");
 
             Match limit = Regex.Match(query ?? "", @"timediff\(@SystemTime\)\s*(?:&lt;|<)=\s*(\d+)");
+            double maxAge = limit.Success ? double.Parse(limit.Groups[1].Value) : double.MaxValue;
             var export = new StringBuilder();
             using (EventLog log = new EventLog(path))
             {
                 foreach (EventLogEntry entry in log.Entries)
                 {
-                    if (limit.Success && (DateTime.Now - entry.TimeGenerated).TotalMilliseconds > double.Parse(limit.Groups[1].Value))
+                    if ((DateTime.Now - entry.TimeGenerated).TotalMilliseconds > maxAge)
                         continue;
                     export.AppendLine(string.Format(targetCultureInfo, "{0:G}\t{1}\t{2}\t{3}", entry.TimeGenerated, entry.EntryType, entry.Source, entry.InstanceId));
                     export.AppendLine(entry.Message.TrimEnd());

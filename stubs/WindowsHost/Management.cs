@@ -1,9 +1,9 @@
 // Stand-in for WMI (System.Management), which Mono does not implement. It answers the two classes
-// the collector queries: Win32_Service (name, start account, display name) from the services the
+// the collector queries: Win32_Service (name and start account) from the services the
 // registry holds, and Win32_PerfFormattedData_PerfOS_Processor (busy percentage per core and
 // _Total) measured from /proc/stat. Any other class fails as an invalid class does.
-using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.ServiceProcess;
@@ -48,18 +48,10 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : ReadOnlyCollection<ManagementObject>
     {
-        private readonly List<ManagementObject> objects;
-
-        internal ManagementObjectCollection(List<ManagementObject> objects)
+        internal ManagementObjectCollection(List<ManagementObject> objects) : base(objects)
         {
-            this.objects = objects;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return objects.GetEnumerator();
         }
     }
 
@@ -120,9 +112,7 @@ namespace System.Management
             return ServiceController.GetServices().Select(service => new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
             {
                 { "Name", service.ServiceName },
-                { "DisplayName", service.DisplayName },
-                { "StartName", service.ObjectName },
-                { "State", service.Status == ServiceControllerStatus.Running ? "Running" : "Stopped" }
+                { "StartName", service.ObjectName }
             }).ToList();
         }
 

@@ -1,9 +1,10 @@
 # The example machine's environment, sourced by start.sh and test.sh: a fresh run folder
-# ($RALBETIA_RUN) holding a copy of the registry store, the event log store, TEMP and the LSA
-# rights file, and the settings the stand-ins read. The current user's hive (proxy settings) is
-# added to Mono's ~/.mono/registry without replacing values already there.
+# ($RALBETIA_RUN, emptied first; when unset, a new one for each start, so that a second start
+# leaves the running program's folder alone) holding a copy of the registry store, the event log
+# store, TEMP and the LSA rights file, and the settings the stand-ins read. The current user's
+# hive (proxy settings) is added to Mono's ~/.mono/registry without replacing values already there.
 MACHINE=$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)
-RUN=${RALBETIA_RUN:-${TMPDIR:-/tmp}/ralbetia-run}
+RUN=${RALBETIA_RUN:-$(mktemp -d "${TMPDIR:-/tmp}/ralbetia-run.XXXXXX")}
 rm -rf "$RUN"
 mkdir -p "$RUN/temp" "$RUN/eventlog" ~/.mono/registry/CurrentUser ~/Desktop
 mkdir -p "$RUN/registry" && cp -r "$MACHINE/registry/LocalMachine" "$RUN/registry/"

@@ -322,13 +322,14 @@ namespace RalbeTia.Models
         /// </summary>
         public static bool exportSQLRSToCSVfile(string strFileOut, SqlDataReader SQLRS)
         {
+            StreamWriter strmOut = null;
             try
             {
                 string strDelim = ",";
                 var dtSchemaTable = SQLRS.GetSchemaTable();
 
                 //Create the CSV StreamWriter
-                StreamWriter strmOut = new StreamWriter(strFileOut, false, Encoding.GetEncoding(1252));
+                strmOut = new StreamWriter(strFileOut, false, Encoding.GetEncoding(1252));
                 strmOut.WriteLine(GetColumnNames(dtSchemaTable, strDelim));                         //Create the CSV Header Columns
 
                 //Read the SQL and write the row values to the CSV file
@@ -349,6 +350,9 @@ namespace RalbeTia.Models
             }
             catch (Exception ex)
             {
+                // A read that throws midway leaves the writer open; it is closed here so the
+                // partial file is not kept locked.
+                strmOut?.Close();
                 LogWriter.WriteListLogEntry("Error Exporting SQL Data To CSV File - exportToCSVfile", true, ex);
                 LogWriter.WriteTxtLogEntry("Error Exporting SQL Data To CSV File - exportToCSVfile", true, ex);
                 LogWriter.WriteEventLogEntry("Error Exporting SQL Data To CSV File - exportToCSVfile", true, false, ex);

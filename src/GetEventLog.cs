@@ -42,13 +42,14 @@ namespace RalbeTia.Models
                                             "</QueryList>";
 
                 // Passing false for the target-path flag makes ExportLogAndMessages treat the path
-                // as a file path. The call also writes locale metadata beside the export.
-                EvtSessionOBJ.ExportLogAndMessages(strLogName, PathType.LogName, strEvtQryStatement, strSavePath + strLogName + ".evtx", false, CultureInfo.CurrentCulture);
-                EvtSessionOBJ.Dispose();
-                // This removes the LocaleMetaData folder that the export creates. It uses
-                // GlobalVars.strLogSavePath, not strSavePath, so it only finds that folder when
-                // the two paths are the same.
-                System.IO.Directory.Delete(GlobalVars.strLogSavePath + "LocaleMetaData", true);
+                // as a file path. The call also writes locale metadata beside the export. The
+                // session is disposed even when the export throws.
+                using (EvtSessionOBJ)
+                {
+                    EvtSessionOBJ.ExportLogAndMessages(strLogName, PathType.LogName, strEvtQryStatement, strSavePath + strLogName + ".evtx", false, CultureInfo.CurrentCulture);
+                }
+                // This removes the LocaleMetaData folder that the export creates beside the file.
+                System.IO.Directory.Delete(strSavePath + "LocaleMetaData", true);
 
                 LogWriter.WriteListLogEntry(strLogName + " Event Log Captured");
                 LogWriter.WriteTxtLogEntry(strLogName + " Event Log Captured");

@@ -46,27 +46,24 @@ namespace RalbeTia.Models
                     DirectoryInfo dirFROMGet = new DirectoryInfo(strGetFromFolderPath.ToLower());
 
                     // One pass per filter entry. A file matching two entries is added twice, and
-                    // the second copy then fails because the target file already exists.
+                    // the second copy overwrites the first.
                     if (FileFilterlist != null & blFilterName)
                     {
                         foreach (Filterlist strFName in FileFilterlist)
                         {
                             if (blFilterDays)
                             {
-               // The fragment is compared against the lowercased full path, so the filter values
-               // must be lowercase to match. A fragment that is also in the folder path matches
-               // every file.
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.FullName.ToLower().Contains(strFName.FileNameFilter)).ToList());
+               // The fragment is compared against the file name, both lowercased.
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).ToList());
                             }
                             else if (blFilterLast)
                             {
-               // The sort only orders the files. It limits nothing, so every matching file is
-               // still copied.
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.FullName.ToLower().Contains(strFName.FileNameFilter)).OrderByDescending(TempFile => TempFile.LastWriteTime).ToList());
+               // Only the newest matching file is kept.
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
                             }
                             else
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.FullName.ToLower().Contains(strFName.FileNameFilter)).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).ToList());
                             }
                         }
                     }
@@ -77,17 +74,17 @@ namespace RalbeTia.Models
                         {
                             if (blFilterDays)
                             {
-               // Extension includes the leading dot and is compared case-sensitively, so ".log"
-               // does not match ".LOG".
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Extension == strFExt.FileExtensionFilter).ToList());
+               // Extension includes the leading dot and is compared ignoring case, so ".log"
+               // matches ".LOG".
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
                             }
                             else if (blFilterLast)
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension == strFExt.FileExtensionFilter).OrderByDescending(TempFile => TempFile.LastWriteTime).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
                             }
                             else
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension == strFExt.FileExtensionFilter).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
                             }
                         }
                     }
@@ -133,7 +130,7 @@ namespace RalbeTia.Models
                                 frmMainOBJ.lstStatus.Refresh();
                                 frmMainOBJ.pnllstStatus.Refresh();
                                 frmMainOBJ.btnCloseStatus.Refresh();
-                                Form.ActiveForm.Refresh();
+                                Form.ActiveForm?.Refresh();
                             }
                             Application.DoEvents();
                         }
@@ -149,10 +146,9 @@ namespace RalbeTia.Models
                         LogWriter.WriteTxtLogEntry(strSaveToFolderPath + " Created");
                         foreach (FileInfo f in TempFileList)
                         {
-                            // CopyTo without overwrite throws on the first existing target file.
-                            // The outer catch then ends the whole copy, so the remaining files are
-                            // skipped.
-                            f.CopyTo(strSaveToFolderPath + "\\" + f.Name);
+                            // An existing target file is overwritten, so the remaining files are
+                            // still copied.
+                            f.CopyTo(strSaveToFolderPath + "\\" + f.Name, true);
                         }
                         TempFileList = null;
                     }

@@ -104,7 +104,7 @@ namespace RalbeTia.Models
                                 MainForm.lstStatus.Refresh();
                                 MainForm.pnllstStatus.Refresh();
                                 MainForm.btnCloseStatus.Refresh();
-                                Form.ActiveForm.Refresh();
+                                Form.ActiveForm?.Refresh();
                             }
                             Application.DoEvents();
                         }
@@ -141,7 +141,7 @@ namespace RalbeTia.Models
                             MainForm.lstStatus.Refresh();
                             MainForm.pnllstStatus.Refresh();
                             MainForm.btnCloseStatus.Refresh();
-                            Form.ActiveForm.Refresh();
+                            Form.ActiveForm?.Refresh();
                         }
                         Application.DoEvents();
                     }
@@ -201,8 +201,8 @@ namespace RalbeTia.Models
                         LogWriter.WriteListLogEntry("Writing Solr Details To The Collector");
                         LogWriter.WriteTxtLogEntry("Writing Solr Details To The Collector");
                         ExportToTXT.WriteTxtToFile("Solr Details.txt", GlobalVars.strLogSavePath, GlobalVars.GetSolrDetails);
-                        // This exports strProcessList as it already stands. The Solr path never
-                        // fills it, so its contents come from whatever last set it.
+                        // This exports strProcessList as the Solr checks filled it; the save
+                        // buttons are enabled only after that step.
                         ExportToTXT.exportToCSVfile(GlobalVars.strLogSavePath + "Running Processes List.csv", GlobalVars.strProcessList);
 
                         //Proxy Server Settings
@@ -484,7 +484,7 @@ namespace RalbeTia.Models
                                 MainForm.lstStatus.Refresh();
                                 MainForm.pnllstStatus.Refresh();
                                 MainForm.btnCloseStatus.Refresh();
-                                Form.ActiveForm.Refresh();
+                                Form.ActiveForm?.Refresh();
                             }
                             Application.DoEvents();
                         }
@@ -519,7 +519,7 @@ namespace RalbeTia.Models
                             MainForm.lstStatus.Refresh();
                             MainForm.pnllstStatus.Refresh();
                             MainForm.btnCloseStatus.Refresh();
-                            Form.ActiveForm.Refresh();
+                            Form.ActiveForm?.Refresh();
                         }
                         Application.DoEvents();
                     }

@@ -26,30 +26,35 @@ namespace RalbeTia.Models
             // writes add to it.
             StreamWriter stwSWLog = new StreamWriter(LogFile, blFileLocked, Encoding.Default); //Create Or Append Log File
 
-            //Test If Error Has Been Thrown or String Error Message
-            if (blexThrown)
+            try
             {
-                // When blexThrown is true, exError must be non-null or the Message line throws and
-                // the writer is left open.
-                stwSWLog.WriteLine("-----------------------------------------------------");
-                stwSWLog.WriteLine("Event Date/Time dd-MM-yyyy HH:mm:ss: " + String.Format("{0:dd-MM-yyyy HH:mm:ss}", DateTime.Now));
-                stwSWLog.WriteLine(strErrorMessage);
-                stwSWLog.WriteLine("Error Message: " + exError.Message);
-                stwSWLog.WriteLine("Error Source: " + exError.Source);
-                stwSWLog.WriteLine("Error Data: " + exError.Data?.ToString());
-                stwSWLog.WriteLine("Error Stack Trace: " + exError.StackTrace);
-                stwSWLog.WriteLine("Error Inner Exception: " + exError.InnerException?.ToString());
-                stwSWLog.WriteLine("-----------------------------------------------------");
+                //Test If Error Has Been Thrown or String Error Message
+                if (blexThrown)
+                {
+                    // When blexThrown is true, exError must be non-null or the Message line throws;
+                    // the writer is still closed.
+                    stwSWLog.WriteLine("-----------------------------------------------------");
+                    stwSWLog.WriteLine("Event Date/Time dd-MM-yyyy HH:mm:ss: " + String.Format("{0:dd-MM-yyyy HH:mm:ss}", DateTime.Now));
+                    stwSWLog.WriteLine(strErrorMessage);
+                    stwSWLog.WriteLine("Error Message: " + exError.Message);
+                    stwSWLog.WriteLine("Error Source: " + exError.Source);
+                    stwSWLog.WriteLine("Error Data: " + exError.Data?.ToString());
+                    stwSWLog.WriteLine("Error Stack Trace: " + exError.StackTrace);
+                    stwSWLog.WriteLine("Error Inner Exception: " + exError.InnerException?.ToString());
+                    stwSWLog.WriteLine("-----------------------------------------------------");
+                }
+                else
+                {
+                    // Plain entries are a single timestamped line, so the file mixes one-line entries
+                    // with dashed multi-line exception blocks.
+                    stwSWLog.WriteLine(String.Format("{0:dd-MM-yyyy HH:mm:ss} - ", DateTime.Now) + strErrorMessage);
+                }
             }
-            else
+            finally
             {
-                // Plain entries are a single timestamped line, so the file mixes one-line entries
-                // with dashed multi-line exception blocks.
-                stwSWLog.WriteLine(String.Format("{0:dd-MM-yyyy HH:mm:ss} - ", DateTime.Now) + strErrorMessage);
+                //Close StreamWriter, also when a write throws
+                stwSWLog.Close();
             }
-
-            //Close StreamWriter
-            stwSWLog.Close();
             stwSWLog = null;
                       
         } // End WriteTxtLogEntry

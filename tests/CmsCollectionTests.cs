@@ -67,6 +67,22 @@ namespace RalbeTia.Tests
         }
 
         [Fact]
+        public void AFileAlreadyInTheTargetFolderDoesNotStopTheCopy()
+        {
+            string from = Path.Combine(GlobalVars.strTEMPFolder, "copyfrom"), to = Path.Combine(GlobalVars.strTEMPFolder, "copyto");
+            Directory.CreateDirectory(from);
+            Directory.CreateDirectory(to);
+            File.WriteAllText(Path.Combine(from, "ews.config"), "new");
+            File.WriteAllText(Path.Combine(from, "ews.cer"), "cer");
+            File.WriteAllText(Path.Combine(to, "ews.config"), "old");
+            GetFiles.FileFilterlist = GlobalVars.DefaultFileExtList;
+            main.Run(() => GetFiles.GetLogFiles(from, to, false, false, 0, false, true));
+            GetFiles.FileFilterlist = null;
+            Assert.Equal("new", File.ReadAllText(Path.Combine(to, "ews.config")));
+            Assert.True(File.Exists(Path.Combine(to, "ews.cer")));
+        }
+
+        [Fact]
         public void ShiftLShowsTheStatusListUntilClosed()
         {
             main.SelectSite("JallavikCMS");

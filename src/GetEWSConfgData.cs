@@ -56,13 +56,13 @@ namespace RalbeTia.Models
 
                 if (GlobalVars.strFullVer != "")
                 {
-                    // The first three version parts are concatenated as digits. For example,
-                    // "8.6.1" gives 861, while "10.0.0" gives 1000.
-                    int intEWSFullVal = int.Parse(GlobalVars.FullVerSplit[0] + GlobalVars.FullVerSplit[1] + GlobalVars.FullVerSplit[2]);
+                    // The first three version parts are weighted, so that two-digit parts keep their
+                    // order. For example, "8.6.1" gives 80601, while "8.5.10" gives 80510.
+                    int intEWSFullVal = int.Parse(GlobalVars.FullVerSplit[0]) * 10000 + int.Parse(GlobalVars.FullVerSplit[1]) * 100 + int.Parse(GlobalVars.FullVerSplit[2]);
 
-                    // The LogLevel setting is only required from 861 upward. Below that, a missing
+                    // The LogLevel setting is only required from 8.6.1 upward. Below that, a missing
                     // value still shows as N/A.
-                    if (intEWSFullVal >= 861)
+                    if (intEWSFullVal >= 80601)
                     {
                         if (blLogLevelValue == "N/A")
                         {

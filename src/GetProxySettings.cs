@@ -59,6 +59,8 @@ namespace RalbeTia.Models
             }
 		    catch (Exception ex)
 		    {
+			    RegRetVal?.Close();
+			    RegRetVal = null;
 			    LogWriter.WriteTxtLogEntry("Error Getting ProxyServer Setting - GetProxyServerAddress", true, ex);
 			    LogWriter.WriteEventLogEntry("Error Getting ProxyServer Setting - GetProxyServerAddress", true, false, ex);
 				LogWriter.WriteListLogEntry("Error Getting ProxyServer Setting - GetProxyServerAddress", true, ex);
@@ -114,6 +116,8 @@ namespace RalbeTia.Models
             }
 		    catch (Exception ex)
 		    {
+			    RegRetVal?.Close();
+			    RegRetVal = null;
 			    LogWriter.WriteTxtLogEntry("Error Getting ProxyEnable Setting - IsProxyServerEnabled", true, ex);
 			    LogWriter.WriteEventLogEntry("Error Getting ProxEnable Setting - IsProxyServerEnabled", true, false, ex);
 				LogWriter.WriteListLogEntry("Error Getting ProxyEnable Setting - IsProxyServerEnabled", true, ex);
@@ -157,6 +161,8 @@ namespace RalbeTia.Models
             }
 		    catch (Exception ex)
 		    {
+			    RegRetVal?.Close();
+			    RegRetVal = null;
 			    LogWriter.WriteTxtLogEntry("Error Getting AutoConfigURL (pac) Setting - GetPacEntry", true, ex);
 			    LogWriter.WriteEventLogEntry("Error Getting AutoConfigURL (pac) Setting - GetPacEntry", true, false, ex);
 				LogWriter.WriteListLogEntry("Error Getting AutoConfigURL (pac) Setting - GetPacEntry", true, ex);

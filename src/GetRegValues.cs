@@ -102,6 +102,7 @@ namespace RalbeTia.Models
                                 false, true, null);
                             break;
                     }
+                    jallavikSolrSearchKey.Close();
                     jallavikSolrSearchKey = currentKeyVers.OpenSubKey(strJallavikSolrSearchPath + "\\" + strJallavikSolrSearchValues.Version);
                     strJallavikSolrSearchValues.BasePath = jallavikSolrSearchKey.GetValue("BasePath").ToString();
                     jallavikSolrSearchKey.Close();

@@ -221,11 +221,11 @@ namespace RalbeTia.Models
                 frmRalbeTia.txtSiteBuild.Text = strSiteEK_BuildNumber;
                 frmRalbeTia.txtSiteSP.Text = strSiteEK_ServicePack;
                 frmRalbeTia.txtSiteCU.Text = strSiteEK_PatchUpdate;
-                // The dots are removed and the rest is read as one integer, for example "8.6.1"
-                // becomes 861 and "8.5" becomes 85. If the version is "Missing" or not numeric,
-                // this throws and the catch skips the whole EWS step. The 850 and 860 limits
-                // compare these joined digits.
-                int SiteVersion = int.Parse(strSiteEK_Version.Replace(".", ""));
+                // The first three parts, with missing ones taken as 0, are joined and read as one
+                // integer, for example "8.6.1" becomes 861 and "8.5" becomes 850. If the version is
+                // "Missing" or not numeric, this throws and the catch skips the whole EWS step. The
+                // 850 and 860 limits compare these joined digits.
+                int SiteVersion = int.Parse(string.Join("", (strSiteEK_Version + ".0.0").Split('.').Take(3)));
                 if (SiteVersion < 850)
                 {
                     // The 3.0 or 4.0 service path must already have been filled by GetServices for
@@ -327,9 +327,8 @@ namespace RalbeTia.Models
                                                 break;
                                             case "integrated security":
                                                 // bool.Parse accepts only true or false, ignoring
-                                                // case. A value such as "SSPI" throws and ends the
-                                                // whole parse.
-                                                GlobalVars.strSQLisISSecurity = bool.Parse(strvalue);
+                                                // case; the SSPI keyword also means true.
+                                                GlobalVars.strSQLisISSecurity = strvalue.ToLower() == "sspi" || bool.Parse(strvalue);
                                                 break;
                                             case "user":
                                                 GlobalVars.strSQLDBUserName = strvalue;

@@ -48,6 +48,7 @@ namespace RalbeTia.Models
                 foreach (DirectoryEntry iterator in iis.Children) 
                 {
                     iSiteCount++;                    
+                    iterator.Dispose();
                 }
                 frmCollector.pbCollectorProgress.Maximum = iSiteCount;
 
@@ -99,6 +100,7 @@ namespace RalbeTia.Models
                     }
 
                     frmCollector.pbCollectorProgress.Value++;
+                    iterator.Dispose();
                 }
 
                 if (frmCollector.rdbCollectSolrLogs.Checked)
@@ -173,15 +175,16 @@ namespace RalbeTia.Models
             try
             {
                 string strAppPoolsPath = @"IIS://localhost/W3SVC/AppPools";
-                DirectoryEntry RootDirectory = new DirectoryEntry(strAppPoolsPath);
-
-                if (IsValidMetabasePath(RootDirectory))
+                using (DirectoryEntry RootDirectory = new DirectoryEntry(strAppPoolsPath))
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    if (IsValidMetabasePath(RootDirectory))
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception exErrorMessage)

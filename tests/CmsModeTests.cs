@@ -112,6 +112,12 @@ namespace RalbeTia.Tests
             Assert.Equal(new[] { "8.5.0", "Missing", "4" }, Texts(main.Form.txtSiteVer, main.Form.txtSiteBuild, main.Form.txtSiteCU));
             Assert.True(main.Run(() => main.Form.lblEWSVersionMsg.Visible));
 
+            // A two-part version is read as x.y.0, so 9.0 gets the 4.0 service config.
+            GlobalVars.WEBXMLDoc.LoadXml("<configuration><appSettings><add key='ek_version' value='9.0'/></appSettings></configuration>");
+            main.Run(() => GetWEBConfigData.ExtractSiteVer());
+            Assert.EndsWith("JallavikServices40.exe.config", GlobalVars.EWSConfigPath);
+            Assert.False(main.Run(() => main.Form.lblEWSVersionMsg.Visible));
+
             GlobalVars.CloseXMLConfigs();
             GlobalVars.WEBXMLDoc.LoadXml("<configuration><appSettings><add key='ek_cmsversion' value='9.1.0'/><add key='ek_installbuild' value='9.1.0.12.6'/></appSettings></configuration>");
             main.Run(() => GetWEBConfigData.ExtractSiteVer());
@@ -126,6 +132,11 @@ namespace RalbeTia.Tests
             GlobalVars.WEBXMLDoc.LoadXml("<configuration><connectionStrings><add name='Jallavik.DbConnection' connectionString='server=db,1433;database=cms;integrated security=true;user=u;pwd=a=b;'/></connectionStrings></configuration>");
             GetWEBConfigData.ExtractDBConfig();
             Assert.Equal(new object[] { "db,1433", "cms", true, "u", "a=b" }, new object[] { GlobalVars.strSQLServerName, GlobalVars.strSQLDBName, GlobalVars.strSQLisISSecurity, GlobalVars.strSQLDBUserName, GlobalVars.strSQLPassword });
+
+            // The SSPI keyword means integrated security, and the keys after it are still read.
+            GlobalVars.WEBXMLDoc.LoadXml("<configuration><connectionStrings><add name='Jallavik.DbConnection' connectionString='server=db;integrated security=SSPI;user=v;'/></connectionStrings></configuration>");
+            GetWEBConfigData.ExtractDBConfig();
+            Assert.Equal(new object[] { true, "v" }, new object[] { GlobalVars.strSQLisISSecurity, GlobalVars.strSQLDBUserName });
             GlobalVars.CloseXMLConfigs();
         }
 

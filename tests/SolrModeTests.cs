@@ -12,6 +12,7 @@ namespace RalbeTia.Tests
     {
         private const string JavaKeys = @"Software\JavaSoft";
         private const string SolrKey = @"Software\Wow6432Node\JallavikSolrSearch";
+        private const string Marker = "c:/jallavik/solrsearch/asset transfer client/Jallavik.Newtonsoft.Json.dll";
         private static readonly string RightsFile = Environment.GetEnvironmentVariable("RALBETIA_LSA_RIGHTS");
         private readonly MainForm main;
 
@@ -77,6 +78,23 @@ namespace RalbeTia.Tests
                 RenameJdkKeys(java, "Java Development Kit", "Moved");
                 Assert.Contains("Cannot Find/Identify/Detect JDK version", main.RunAnswering(main.SolrMode, "OK"));
                 Assert.False(SaveButtonsEnabled());
+
+                // A JDK 10, numbered from its major version, is refused for Solr 2.0 before CMS
+                // 9.2 (without the marker file) and supported for this Solr.
+                java.CreateSubKey(@"Java Development Kit\10.0.2").Close();
+                File.Move(Marker, Marker + ".off");
+                try
+                {
+                    Assert.Contains("Unsupported JDK version detected (10.0.2)", main.RunAnswering(main.SolrMode, "OK"));
+                }
+                finally
+                {
+                    File.Move(Marker + ".off", Marker);
+                }
+                main.SolrMode();
+                Assert.Equal("(10.0.2)", main.Run(() => main.Form.txtJDKVersion.Text));
+                Assert.True(SaveButtonsEnabled());
+                java.DeleteSubKeyTree("Java Development Kit");
                 RenameJdkKeys(java, "Moved", "Java Development Kit");
             }
             main.SolrMode();

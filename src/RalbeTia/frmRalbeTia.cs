@@ -356,7 +356,8 @@ namespace RalbeTia
             
             btnSaveLogsToDesktop.Enabled = true;
             btnSaveLogsToLocation.Enabled = true;
-            btnLoadRootDir.Enabled = true;
+            // The root-folder button is for CMS mode only.
+            btnLoadRootDir.Enabled = rdbCollectJallavikLogs.Checked;
            
         }
 
@@ -746,11 +747,12 @@ namespace RalbeTia
                                 System.Windows.Forms.Application.DoEvents();
 
                                 sVers = JDKVersion.Split('.');
-                                // Takes the second dot-separated field as the major version, so
-                                // "1.7.0_80" gives 7 and "1.8.0_151" gives 8. An entry with no dot
-                                // throws here, and the outer catch ends the whole Solr check with
-                                // only a log entry.
-                                iJDKVers = int.Parse(sVers[1].ToString());  //Version 9 ~ 1.9.X
+                                // Takes the second dot-separated field as the major version when
+                                // the first is 1, so "1.7.0_80" gives 7 and "1.8.0_151" gives 8;
+                                // otherwise the first field is the major version, so "10.0.2"
+                                // gives 10. An entry "1" with no dot throws here, and the outer
+                                // catch ends the whole Solr check with only a log entry.
+                                iJDKVers = (sVers[0] == "1") ? int.Parse(sVers[1].ToString()) : int.Parse(sVers[0]);  //Version 9 ~ 1.9.X or 9.X
 
                                 string strPart1;
                                 string sJDKVers = ((iCMSSolrType == 1) ? "1 (For CMS Up to 9.0)" : ((iCMSSolrType == 2) ? "2 (For CMS Up to 9.1)" : "2 (For CMS 9.2 And Above)"));
@@ -920,9 +922,10 @@ namespace RalbeTia
                                     lblCollectorStatus.Text = "Checking Solr Port: " + port;
 
                                     // This uses the same placeholder check with "Checking Solr
-                                    // Ports" from above. Each later active port is appended after
-                                    // ", ".
-                                    txtActiveSolrPorts.Text = (txtActiveSolrPorts.Text == "Checking Solr Ports") ?
+                                    // Ports" from above; an empty text (inactive ports so far)
+                                    // counts as the placeholder. Each later active port is
+                                    // appended after ", ".
+                                    txtActiveSolrPorts.Text = (txtActiveSolrPorts.Text == "Checking Solr Ports" || txtActiveSolrPorts.Text == "") ?
                                         (PortUtil.CheckActiveSolrPorts(port) ? port.ToString() : "") :
                                         (PortUtil.CheckActiveSolrPorts(port) ? txtActiveSolrPorts.Text + ", " + port : txtActiveSolrPorts.Text);
 

@@ -63,12 +63,13 @@ namespace RalbeTia
                     string title = list.MainWindowTitle;
 
                     // Any other process with this name is killed, not counted, if its main window
-                    // title is empty or is the "LogCollector Error" caption. A copy still showing
-                    // one of the error boxes below is therefore removed by the next start.
+                    // title is the "LogCollector Error" caption. A copy still showing one of the
+                    // error boxes below is therefore removed by the next start. An empty title (a
+                    // copy still starting, or in another session) counts as a running instance.
                     if (prcCurrrentProcess.Id != list.Id)
                     {
                         //if an error open - don't count this as another instance
-                        if (title == "LogCollector Error" || title == "")
+                        if (title == "LogCollector Error")
                         {
                             list.Kill();
                             continue;

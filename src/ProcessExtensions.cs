@@ -18,11 +18,13 @@ namespace RalbeTia.Models
             for (var index = 0; index < processesByName.Length; index++)
             {
                 processIndexdName = index == 0 ? processName : processName + "#" + index;
-                var processId = new PerformanceCounter("Process", "ID Process", processIndexdName);
-                // If no instance matches, the last probed name is returned rather than null.
-                if ((int)processId.NextValue() == pid)
+                using (var processId = new PerformanceCounter("Process", "ID Process", processIndexdName))
                 {
-                    break;
+                    // If no instance matches, the last probed name is returned rather than null.
+                    if ((int)processId.NextValue() == pid)
+                    {
+                        break;
+                    }
                 }
             }
 
@@ -32,11 +34,13 @@ namespace RalbeTia.Models
 
         private static Process FindPidFromIndexedProcessName(string indexedProcessName)
         {
-            var parentID = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName);
-            PerformanceCounter.CloseSharedResources();
-            // Reads the parent pid from the counter; the parent may have exited, in which case
-            // GetProcessById throws.
-            return Process.GetProcessById((int)parentID.NextValue());
+            using (var parentID = new PerformanceCounter("Process", "Creating Process ID", indexedProcessName))
+            {
+                PerformanceCounter.CloseSharedResources();
+                // Reads the parent pid from the counter; the parent may have exited, in which case
+                // GetProcessById throws.
+                return Process.GetProcessById((int)parentID.NextValue());
+            }
             
         } // End FindPidFromIndexedProcessName
 

@@ -48,12 +48,11 @@ namespace RalbeTia.Models
                 using (PrincipalContext ctx = new PrincipalContext(ContextType.Domain))
                 {
                     Application.DoEvents();
-                    // retVal turns true whenever the domain lookup does not throw, whether or not
-                    // the user is found.
+                    // retVal turns true only when the domain lookup finds the user.
                     using (UserPrincipal usr = UserPrincipal.FindByIdentity(ctx, IdentityType.SamAccountName, UserName))
                     {
                         Application.DoEvents();
-                        retVal = true;
+                        retVal = usr != null;
                     }
                 }
 

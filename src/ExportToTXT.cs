@@ -240,9 +240,9 @@ namespace RalbeTia.Models
                     if (strFileName == "IIS Site Bindings.txt" && Line != "")
                     {
                         string[] strLineSplit = Line.Split(new char[] { '"' });
-                        string strJallavikTVCSolution = strLineSplit[1].ToLower();
+                        string strBindingSiteName = strLineSplit[1].ToLower();
 
-                        if (strJallavikTVCSolution == strSiteInstanceName)
+                        if (strBindingSiteName == strSiteInstanceName)
                         {
                             // Marks the site matching the selected instance, compared
                             // case-insensitively.

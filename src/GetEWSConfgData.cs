@@ -19,8 +19,8 @@ namespace RalbeTia.Models
         public static void ExtractEWSLogSettings()
         {
             frmRalbeTia frmMainOBJ = Application.OpenForms.OfType<frmRalbeTia>().Single();
-            string blLogLevelValue = "N/A";
-            string blDebugEnabled = "N/A";
+            string strLogLevelValue = "N/A";
+            string strDebugEnabled = "N/A";
             XmlNodeList tempRootList = null;
             XmlNodeList tempNodeList = null;
 
@@ -40,10 +40,10 @@ namespace RalbeTia.Models
                         switch (tempNodeList[i].Attributes["key"].Value.ToLower())
                         {
                             case "debugloglevel":
-                                blLogLevelValue = tempNodeList[i].Attributes["value"].Value;
+                                strLogLevelValue = tempNodeList[i].Attributes["value"].Value;
                                 break;
                             case "debugenabled":
-                                blDebugEnabled = tempNodeList[i].Attributes["value"].Value;
+                                strDebugEnabled = tempNodeList[i].Attributes["value"].Value;
                                 break;
                         }
                     }
@@ -52,7 +52,7 @@ namespace RalbeTia.Models
                 tempRootList = null;
                 tempNodeList = null;
 
-                frmMainOBJ.txtEWSLogEnabled.Text = blDebugEnabled == "N/A" ? "Missing" : blDebugEnabled;
+                frmMainOBJ.txtEWSLogEnabled.Text = strDebugEnabled == "N/A" ? "Missing" : strDebugEnabled;
 
                 if (GlobalVars.strFullVer != "")
                 {
@@ -64,7 +64,7 @@ namespace RalbeTia.Models
                     // value still shows as N/A.
                     if (intEWSFullVal >= 80601)
                     {
-                        if (blLogLevelValue == "N/A")
+                        if (strLogLevelValue == "N/A")
                         {
                             frmMainOBJ.txtEWSLogLevel.Text = "Missing";
                             LogWriter.WriteTxtLogEntry("ExtractEWSLogSettings - Error: EWS Config LogLevel Setting Is Missing!");
@@ -73,19 +73,19 @@ namespace RalbeTia.Models
                         }
                         else
                         {
-                            frmMainOBJ.txtEWSLogLevel.Text = blLogLevelValue;
+                            frmMainOBJ.txtEWSLogLevel.Text = strLogLevelValue;
                         }
                     }
                     else
                     {
-                        frmMainOBJ.txtEWSLogLevel.Text = blLogLevelValue;
+                        frmMainOBJ.txtEWSLogLevel.Text = strLogLevelValue;
                         LogWriter.WriteTxtLogEntry("ExtractEWSLogSettings - Warning: EWS Config LogLevel Setting Not Used In This CMS Version - " + frmMainOBJ.txtEWSVer.Text);
                         LogWriter.WriteEventLogEntry("ExtractEWSLogSettings - Warning: EWS Config LogLevel Setting Not Used In This CMS Version - " + frmMainOBJ.txtEWSVer.Text, false, true);
                     }
                 }
                 else
                 {
-                    frmMainOBJ.txtEWSLogLevel.Text = blLogLevelValue;
+                    frmMainOBJ.txtEWSLogLevel.Text = strLogLevelValue;
                     LogWriter.WriteTxtLogEntry("ExtractEWSLogSettings - Error: EWS Version Unverfied!");
                     LogWriter.WriteEventLogEntry("ExtractEWSLogSettings - Error: EWS Version Unverfied!", false, true);
                 }

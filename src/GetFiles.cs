@@ -49,42 +49,42 @@ namespace RalbeTia.Models
                     // the second copy overwrites the first.
                     if (FileFilterlist != null & blFilterName)
                     {
-                        foreach (Filterlist strFName in FileFilterlist)
+                        foreach (Filterlist nameFilter in FileFilterlist)
                         {
                             if (blFilterDays)
                             {
                // The fragment is compared against the file name, both lowercased.
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Name.ToLower().Contains(nameFilter.FileNameFilter.ToLower())).ToList());
                             }
                             else if (blFilterLast)
                             {
                // Only the newest matching file is kept.
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(nameFilter.FileNameFilter.ToLower())).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
                             }
                             else
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(strFName.FileNameFilter.ToLower())).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Name.ToLower().Contains(nameFilter.FileNameFilter.ToLower())).ToList());
                             }
                         }
                     }
 
                     if (FileFilterlist != null & blFilterExt)
                     {
-                        foreach (Filterlist strFExt in FileFilterlist)
+                        foreach (Filterlist extFilter in FileFilterlist)
                         {
                             if (blFilterDays)
                             {
                // Extension includes the leading dot and is compared ignoring case, so ".log"
                // matches ".LOG".
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => DateTime.Now.Subtract(TempFile.LastWriteTime).TotalDays <= intLimitDays && TempFile.Extension.Equals(extFilter.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
                             }
                             else if (blFilterLast)
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(extFilter.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).OrderByDescending(TempFile => TempFile.LastWriteTime).Take(1).ToList());
                             }
                             else
                             {
-               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(strFExt.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
+               TempFileList.AddRange(dirFROMGet.GetFiles().Where(TempFile => TempFile.Extension.Equals(extFilter.FileExtensionFilter, StringComparison.OrdinalIgnoreCase)).ToList());
                             }
                         }
                     }

@@ -84,7 +84,7 @@ namespace RalbeTia.Models
                 RegistryKey jallavikSolrSearchKey;
                 RegRetVal = jallavikSolrSearchKey = currentKeyVers.OpenSubKey(strJallavikSolrSearchPath);
 
-                SolrDetails strJallavikSolrSearchValues = new SolrDetails(); ;
+                SolrDetails jallavikSolrSearchValues = new SolrDetails(); ;
                 if (RegRetVal != null)
                 {
                     // Exactly one version subkey is expected. With zero or several, Version stays
@@ -93,7 +93,7 @@ namespace RalbeTia.Models
                     switch (jallavikSolrSearchKey.SubKeyCount)
                     {
                         case 1:
-                            strJallavikSolrSearchValues.Version = jallavikSolrSearchKey.GetSubKeyNames()[0].ToString();
+                            jallavikSolrSearchValues.Version = jallavikSolrSearchKey.GetSubKeyNames()[0].ToString();
                             break;
                         default:
                             LogWriter.WriteTxtLogEntry("Error Retrieving Solr Keys - Key Enumeration Failed",
@@ -103,12 +103,12 @@ namespace RalbeTia.Models
                             break;
                     }
                     jallavikSolrSearchKey.Close();
-                    jallavikSolrSearchKey = currentKeyVers.OpenSubKey(strJallavikSolrSearchPath + "\\" + strJallavikSolrSearchValues.Version);
-                    strJallavikSolrSearchValues.BasePath = jallavikSolrSearchKey.GetValue("BasePath").ToString();
+                    jallavikSolrSearchKey = currentKeyVers.OpenSubKey(strJallavikSolrSearchPath + "\\" + jallavikSolrSearchValues.Version);
+                    jallavikSolrSearchValues.BasePath = jallavikSolrSearchKey.GetValue("BasePath").ToString();
                     jallavikSolrSearchKey.Close();
                     currentKeyVers.Close();
                     jallavikSolrSearchKey = null;
-                    return strJallavikSolrSearchValues;
+                    return jallavikSolrSearchValues;
                 }
                 else
                 {
@@ -137,12 +137,12 @@ namespace RalbeTia.Models
             {
                 string strServiceRegPath = "SYSTEM\\CurrentControlSet\\Services\\" + ServiceName;
                 RegistryKey currentKeyServices = Registry.LocalMachine;
-                RegistryKey strServiceKey = currentKeyServices.OpenSubKey(strServiceRegPath);
+                RegistryKey ServiceKey = currentKeyServices.OpenSubKey(strServiceRegPath);
                 // A missing service key or a missing ImagePath throws, and the method returns "".
-                string strServiceImagePath = strServiceKey.GetValue("ImagePath").ToString();
-                strServiceKey.Close();
+                string strServiceImagePath = ServiceKey.GetValue("ImagePath").ToString();
+                ServiceKey.Close();
                 currentKeyServices.Close();
-                strServiceKey = null;
+                ServiceKey = null;
                 currentKeyServices = null;
                 int iEWSAppendPos = strServiceImagePath.IndexOf("Jallavik.ASM.JallavikServices" + ServiceVer.ToString() + "0.exe");
                 string strServicesBasePath;
@@ -175,11 +175,11 @@ namespace RalbeTia.Models
             {
                 string strProfilePath = "Software\\Microsoft\\Windows NT\\CurrentVersion\\ProfileList\\" + strSID;
                 RegistryKey currentKeyProfiles = Registry.LocalMachine;
-                RegistryKey strSIDKey = currentKeyProfiles.OpenSubKey(strProfilePath);
-                string strSIDProfilePath = strSIDKey.GetValue("ProfileImagePath").ToString();
-                strSIDKey.Close();
+                RegistryKey SIDKey = currentKeyProfiles.OpenSubKey(strProfilePath);
+                string strSIDProfilePath = SIDKey.GetValue("ProfileImagePath").ToString();
+                SIDKey.Close();
                 currentKeyProfiles.Close();
-                strSIDKey = null;
+                SIDKey = null;
                 currentKeyProfiles = null;
                 string strUserProfiles = strSIDProfilePath;
                 return strUserProfiles;

@@ -328,7 +328,7 @@ namespace RalbeTia.Models
                                             case "integrated security":
                                                 // bool.Parse accepts only true or false, ignoring
                                                 // case; the SSPI keyword also means true.
-                                                GlobalVars.strSQLisISSecurity = strvalue.ToLower() == "sspi" || bool.Parse(strvalue);
+                                                GlobalVars.blSQLIsIntegratedSecurity = strvalue.ToLower() == "sspi" || bool.Parse(strvalue);
                                                 break;
                                             case "user":
                                                 GlobalVars.strSQLDBUserName = strvalue;

@@ -80,7 +80,7 @@ namespace RalbeTia.Models
 
 		public static int intSiteVer { get; set; }
 
-		public static bool strSQLisISSecurity { get; set; }
+		public static bool blSQLIsIntegratedSecurity { get; set; }
 
 		[System.ComponentModel.DefaultValue(null)]
 		public static List<DirectoryInfo> ArrEWSDir { get; set; }
@@ -331,7 +331,7 @@ namespace RalbeTia.Models
             ConnStrSplit = null;
             strSQLServerName = "";
 			strSQLDBName = "";
-			strSQLisISSecurity = false;
+			blSQLIsIntegratedSecurity = false;
 			ConnStr = "";
 			strSiteCustomErrorSetting = "";
 			strSQLDBUserName = "";

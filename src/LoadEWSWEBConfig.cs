@@ -15,15 +15,15 @@ namespace RalbeTia.Models
         /// </summary>
         public static void LoadConfig(string strSitePath, string strSiteInstanceName)
         {
-            frmRalbeTia frmRalbeTiaDLL = Application.OpenForms.OfType<frmRalbeTia>().Single();
+            frmRalbeTia frmCollector = Application.OpenForms.OfType<frmRalbeTia>().Single();
             bool webConfigXMLLoaded = false;
             // Set the Text control where the the web path is displayed
-            frmRalbeTiaDLL.lblEWSVersionMsg.Visible = false;
-            frmRalbeTiaDLL.lblEWSError.Visible = false;
-            frmRalbeTiaDLL.lblWEBError.Visible = false;
+            frmCollector.lblEWSVersionMsg.Visible = false;
+            frmCollector.lblEWSError.Visible = false;
+            frmCollector.lblWEBError.Visible = false;
             GlobalVars.RootSitePath = strSitePath;
             GlobalVars.SiteInstanceName = strSiteInstanceName;
-            frmRalbeTiaDLL.txtRootSitePath.Text = GlobalVars.RootSitePath;
+            frmCollector.txtRootSitePath.Text = GlobalVars.RootSitePath;
 
 
 
@@ -43,8 +43,8 @@ namespace RalbeTia.Models
                         false, null);
                     LogWriter.WriteEventLogEntry("LoadConfig - Error: Web.Config not Found for site - " + strMessage,
                         false, true, null);
-                    frmRalbeTiaDLL.lblWEBError.Visible = true;
-                    frmRalbeTiaDLL.lblEWSError.Visible = true;
+                    frmCollector.lblWEBError.Visible = true;
+                    frmCollector.lblEWSError.Visible = true;
                 }
                 if (webConfigXMLLoaded)
                 {
@@ -92,7 +92,7 @@ namespace RalbeTia.Models
                             bool EWS_Config_Loaded = XMLLoader.LoadXMLConfig(arrEWSFile[0].FullName, "EWS");
                             if (EWS_Config_Loaded)
                             {
-                                frmRalbeTiaDLL.lblEWSError.Visible = false;
+                                frmCollector.lblEWSError.Visible = false;
                                 GetEWSConfgData.ExtractEWSVer();
                                 GetEWSConfgData.ExtractEWSLogSettings();
                             }
@@ -133,7 +133,7 @@ namespace RalbeTia.Models
                                  false, true, null);
                     }
                 }
-                frmRalbeTiaDLL = null;
+                frmCollector = null;
             }
             catch (Exception UnhandledException)
             {
@@ -144,7 +144,7 @@ namespace RalbeTia.Models
             }
             finally
             {
-                frmRalbeTiaDLL = null;
+                frmCollector = null;
             }
         }
 

@@ -178,11 +178,11 @@ namespace RalbeTia.Models
 
                         //Write Filesize to txtFile
 
-                        var excludeList = new List<string> { (CrawlDBPath + "\\" + JallavikCrawlDB) };
+                        var crawlDBFiles = new List<string> { (CrawlDBPath + "\\" + JallavikCrawlDB) };
 
                         LogWriter.WriteListLogEntry("Writing " + JallavikCrawlDB + " File Size To The Collector");
                         LogWriter.WriteTxtLogEntry("Writing " + JallavikCrawlDB + " File Size To The Collector");
-                        ExportToTXT.WriteFileSizeToTxtFile("Solr DB Filesizes.txt", GlobalVars.strLogSavePath, excludeList);
+                        ExportToTXT.WriteFileSizeToTxtFile("Solr DB Filesizes.txt", GlobalVars.strLogSavePath, crawlDBFiles);
 
                         //Get CPU usage as text file. Always do this in case we can't query performance counters with WMI
 

@@ -21,10 +21,10 @@ namespace RalbeTia.Models
             string exeDir = Path.GetDirectoryName(Application.ExecutablePath);
             // The LCAppLogs folder must already exist; StreamWriter does not create directories.
             string LogFile = exeDir + "\\LCAppLogs\\" + GlobalVars.strLogFileName + ".log";
-            bool blFileLocked = (File.Exists(LogFile)); // Check to See If Log File Exists
+            bool blFileExist = (File.Exists(LogFile)); // Check to See If Log File Exists
             // Append is true only when the file exists, so a first write creates it and later
             // writes add to it.
-            StreamWriter stwSWLog = new StreamWriter(LogFile, blFileLocked, Encoding.Default); //Create Or Append Log File
+            StreamWriter stwSWLog = new StreamWriter(LogFile, blFileExist, Encoding.Default); //Create Or Append Log File
 
             try
             {

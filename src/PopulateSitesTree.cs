@@ -35,9 +35,9 @@ namespace RalbeTia.Models
                 frmCollector.lblCollectorStatus.Text = "Getting IIS Websites"; //Update Form Label Status
                 
                 //Add Parent Treeview Node
-                string ParentWebSites = frmCollector.rdbCollectJallavikLogs.Checked ? "Websites" + " For " + GlobalVars.strMachineName : "Solr Websites" + " For " + GlobalVars.strMachineName;
+                string strParentNodeText = frmCollector.rdbCollectJallavikLogs.Checked ? "Websites" + " For " + GlobalVars.strMachineName : "Solr Websites" + " For " + GlobalVars.strMachineName;
 
-                TreeNode parentWebSites = frmCollector.tvIISSites.Nodes.Add(ParentWebSites);                                
+                TreeNode parentWebSites = frmCollector.tvIISSites.Nodes.Add(strParentNodeText);                                
                 
                 frmCollector.pbCollectorProgress.Value = 0;                
 

@@ -54,7 +54,7 @@ namespace RalbeTia.Models
 		public static string GetProcessOwnerSID(Process Proc)
         {
 
-			SecurityIdentifier strUser = null;
+			SecurityIdentifier sidUser = null;
 
 			Application.DoEvents();
             IntPtr intPointer = IntPtr.Zero;
@@ -68,7 +68,7 @@ namespace RalbeTia.Models
 
 			winIdentity = new WindowsIdentity(intPointer);
 
-			strUser = winIdentity.User;
+			sidUser = winIdentity.User;
             
             winIdentity = null;
             Proc = null;
@@ -77,7 +77,7 @@ namespace RalbeTia.Models
 			Application.DoEvents();
 
 
-			return strUser.ToString();
+			return sidUser.ToString();
 			}
 			catch (Exception ex)
 			{

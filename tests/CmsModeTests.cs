@@ -131,12 +131,12 @@ namespace RalbeTia.Tests
         {
             GlobalVars.WEBXMLDoc.LoadXml("<configuration><connectionStrings><add name='Jallavik.DbConnection' connectionString='server=db,1433;database=cms;integrated security=true;user=u;pwd=a=b;'/></connectionStrings></configuration>");
             GetWEBConfigData.ExtractDBConfig();
-            Assert.Equal(new object[] { "db,1433", "cms", true, "u", "a=b" }, new object[] { GlobalVars.strSQLServerName, GlobalVars.strSQLDBName, GlobalVars.strSQLisISSecurity, GlobalVars.strSQLDBUserName, GlobalVars.strSQLPassword });
+            Assert.Equal(new object[] { "db,1433", "cms", true, "u", "a=b" }, new object[] { GlobalVars.strSQLServerName, GlobalVars.strSQLDBName, GlobalVars.blSQLIsIntegratedSecurity, GlobalVars.strSQLDBUserName, GlobalVars.strSQLPassword });
 
             // The SSPI keyword means integrated security, and the keys after it are still read.
             GlobalVars.WEBXMLDoc.LoadXml("<configuration><connectionStrings><add name='Jallavik.DbConnection' connectionString='server=db;integrated security=SSPI;user=v;'/></connectionStrings></configuration>");
             GetWEBConfigData.ExtractDBConfig();
-            Assert.Equal(new object[] { true, "v" }, new object[] { GlobalVars.strSQLisISSecurity, GlobalVars.strSQLDBUserName });
+            Assert.Equal(new object[] { true, "v" }, new object[] { GlobalVars.blSQLIsIntegratedSecurity, GlobalVars.strSQLDBUserName });
             GlobalVars.CloseXMLConfigs();
         }
 

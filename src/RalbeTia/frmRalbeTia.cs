@@ -80,7 +80,7 @@ namespace RalbeTia
         public Label lblJDKVersion;
         public Label lblSolrQueryService;
         public Label lblSolrVersion;
-        public Label lblProtTest;
+        public Label lblActiveSolrPorts;
         public Label lblNoOfJavaProcesses;
         public TextBox txtNoOfJavaProcesses;
         public Label lblSolrCollectorBTNInstructions;
@@ -604,14 +604,14 @@ namespace RalbeTia
                 System.Windows.Forms.Application.DoEvents();
 
                 //Get Solr Deatils
-                SolrDetails strSolrDetails = new SolrDetails();
+                SolrDetails solrDetails = new SolrDetails();
                 lblCollectorStatus.Text = "Searching For Solr Details";
-                strSolrDetails = GetRegValues.GetSolrDetails();
+                solrDetails = GetRegValues.GetSolrDetails();
 
 
                 // Both fields must be non-empty for the checks to run. Otherwise the Solr radio
                 // button is disabled and a message is shown.
-                if (strSolrDetails.Version != "" && strSolrDetails.BasePath != "")
+                if (solrDetails.Version != "" && solrDetails.BasePath != "")
                 {
                     int iCMSSolrType = 0;
                     string strCMSSolrType = "";
@@ -621,8 +621,8 @@ namespace RalbeTia
                     lblCollectorStatus.Text = "Getting Solr Install Path";
                     txtRootSitePath.Text = "Getting Solr Install Path";
                     txtSolrBasePath.Text = "Getting Solr Install Path";
-                    GlobalVars.strSolrVersion = strSolrDetails.Version;
-                    GlobalVars.strSolrBasePath = (GlobalVars.strSolrVersion == "Search1.0") ? strSolrDetails.BasePath + @"\" + GlobalVars.strSolrVersion : strSolrDetails.BasePath;
+                    GlobalVars.strSolrVersion = solrDetails.Version;
+                    GlobalVars.strSolrBasePath = (GlobalVars.strSolrVersion == "Search1.0") ? solrDetails.BasePath + @"\" + GlobalVars.strSolrVersion : solrDetails.BasePath;
                     txtSolrBasePath .Text = GlobalVars.strSolrBasePath;
                     // The text-changed handler enables the save buttons only in CMS mode, so in
                     // Solr mode they stay off until the checks below pass.
@@ -1101,7 +1101,7 @@ namespace RalbeTia
             this.lblJDKVersion = new System.Windows.Forms.Label();
             this.lblSolrQueryService = new System.Windows.Forms.Label();
             this.lblSolrVersion = new System.Windows.Forms.Label();
-            this.lblProtTest = new System.Windows.Forms.Label();
+            this.lblActiveSolrPorts = new System.Windows.Forms.Label();
             this.lblNoOfJavaProcesses = new System.Windows.Forms.Label();
             this.txtNoOfJavaProcesses = new System.Windows.Forms.TextBox();
             this.lblSolrCollectorBTNInstructions = new System.Windows.Forms.Label();
@@ -1657,7 +1657,7 @@ namespace RalbeTia
             this.grbSolrDetails.Controls.Add(this.lblJDKVersion);
             this.grbSolrDetails.Controls.Add(this.lblSolrQueryService);
             this.grbSolrDetails.Controls.Add(this.lblSolrVersion);
-            this.grbSolrDetails.Controls.Add(this.lblProtTest);
+            this.grbSolrDetails.Controls.Add(this.lblActiveSolrPorts);
             this.grbSolrDetails.Controls.Add(this.lblNoOfJavaProcesses);
             this.grbSolrDetails.Controls.Add(this.txtNoOfJavaProcesses);
             this.grbSolrDetails.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
@@ -1764,15 +1764,15 @@ namespace RalbeTia
             this.lblSolrVersion.TabIndex = 2;
             this.lblSolrVersion.Text = "Solr Version";
             // 
-            // lblProtTest
+            // lblActiveSolrPorts
             // 
-            this.lblProtTest.AutoSize = true;
-            this.lblProtTest.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
-            this.lblProtTest.Location = new System.Drawing.Point(15, 77);
-            this.lblProtTest.Name = "lblProtTest";
-            this.lblProtTest.Size = new System.Drawing.Size(85, 13);
-            this.lblProtTest.TabIndex = 3;
-            this.lblProtTest.Text = "Active Solr Ports";
+            this.lblActiveSolrPorts.AutoSize = true;
+            this.lblActiveSolrPorts.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
+            this.lblActiveSolrPorts.Location = new System.Drawing.Point(15, 77);
+            this.lblActiveSolrPorts.Name = "lblActiveSolrPorts";
+            this.lblActiveSolrPorts.Size = new System.Drawing.Size(85, 13);
+            this.lblActiveSolrPorts.TabIndex = 3;
+            this.lblActiveSolrPorts.Text = "Active Solr Ports";
             // 
             // lblNoOfJavaProcesses
             // 

@@ -53,25 +53,25 @@ namespace RalbeTia
                 LogWriter.WriteEventLogEntry("Log Collector Version: " + Application.ProductVersion + " Started - " + string.Format("{0:dd-MM-yyyy HH:mm:ss}", DateTime.Now));
                 Application.DoEvents();
 
-                Process prcCurrrentProcess = GlobalVars.prcCurrentProcess;
+                Process prcCurrentProcess = GlobalVars.prcCurrentProcess;
                 bool isAlreadyOpen = false;
 
                 //find the current process that is running the application
-                foreach (Process list in Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName))
+                foreach (Process prcSameName in Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName))
                 {
                     System.Windows.Forms.Application.DoEvents();
-                    string title = list.MainWindowTitle;
+                    string title = prcSameName.MainWindowTitle;
 
                     // Any other process with this name is killed, not counted, if its main window
                     // title is the "LogCollector Error" caption. A copy still showing one of the
                     // error boxes below is therefore removed by the next start. An empty title (a
                     // copy still starting, or in another session) counts as a running instance.
-                    if (prcCurrrentProcess.Id != list.Id)
+                    if (prcCurrentProcess.Id != prcSameName.Id)
                     {
                         //if an error open - don't count this as another instance
                         if (title == "LogCollector Error")
                         {
-                            list.Kill();
+                            prcSameName.Kill();
                             continue;
                         }
 
@@ -81,7 +81,7 @@ namespace RalbeTia
                         continue;
                     }
                 }
-                prcCurrrentProcess = null;
+                prcCurrentProcess = null;
 
                 //if an instance is true, that means another instance is already open - close the app
                 if (isAlreadyOpen)

@@ -33,20 +33,18 @@ namespace RalbeTia.Models
 
                 if (strFilter == "")
                 {
-                    DirectoryInfo[] TempDirectories = null;
-                    TempDirectories = dirDirGetDir.GetDirectories().ToArray();
+                    DirectoryInfo[] TempDirectories = dirDirGetDir.GetDirectories();
                     foreach (var TempDirectory in TempDirectories)
                     {
-                        strTxtContent = strTxtContent + TempDirectory.FullName.ToString() + " - Last Modified: " + TempDirectory.LastWriteTime.ToString() + Environment.NewLine;
+                        strTxtContent = strTxtContent + TempDirectory.FullName + " - Last Modified: " + TempDirectory.LastWriteTime.ToString() + Environment.NewLine;
                     }
                 }
                 else
                 {
-                    FileInfo[] TempFiles = null;
-                    TempFiles = dirDirGetDir.GetFiles().Where(TempFile => TempFile.FullName.ToLower().Contains(strFilter)).ToArray();
+                    FileInfo[] TempFiles = dirDirGetDir.GetFiles().Where(TempFile => TempFile.FullName.ToLower().Contains(strFilter)).ToArray();
                     foreach (var TempFile in TempFiles)
                     {
-                        strTxtContent = strTxtContent + TempFile.FullName.ToString() + " - Last Modified: " + TempFile.LastWriteTime.ToString() + Environment.NewLine;
+                        strTxtContent = strTxtContent + TempFile.FullName + " - Last Modified: " + TempFile.LastWriteTime.ToString() + Environment.NewLine;
                     }
                     TempFiles = null;
                 }

@@ -59,8 +59,7 @@ namespace RalbeTia.Models
             {
                 frmRalbeTia.lstvInstalledServices.Clear();
                 frmRalbeTia.lblCollectorStatus.Text = "Searching For Installed " + strServiceName + " Services";
-                ServiceController[] scServices;
-                scServices = ServiceController.GetServices();
+                ServiceController[] scServices = ServiceController.GetServices();
                 strServiceFilter = strServiceName.ToLower();   //  Windows Services Variable
 
                 //  Process Status Bar Item
@@ -68,12 +67,11 @@ namespace RalbeTia.Models
 
                 foreach (ServiceController scEachSrv in scServices)
                 {
-                    ListViewItem JallavikBaseServices = new ListViewItem();
                     // Matching is by substring, so a filter of "jallavik" also matches both EWS
                     // services and both Solr admin services below.
                     if (scEachSrv.ServiceName.ToLower().IndexOf(strServiceFilter) != -1)
                     {
-                        JallavikBaseServices = frmRalbeTia.lstvInstalledServices.Items.Add(scEachSrv.DisplayName);
+                        ListViewItem JallavikBaseServices = frmRalbeTia.lstvInstalledServices.Items.Add(scEachSrv.DisplayName);
                         JallavikBaseServices.Tag = scEachSrv.Status.ToString();
                         // When both Solr admin services exist, the one enumerated last sets the
                         // name.
@@ -128,8 +126,7 @@ namespace RalbeTia.Models
                 // With no matches, one placeholder row is added so the list is never empty.
                 if (frmRalbeTia.lstvInstalledServices.Items.Count == 0)
                 {
-                    ListViewItem JallavikBaseServices = new ListViewItem();
-                    JallavikBaseServices = frmRalbeTia.lstvInstalledServices.Items.Add(strServiceName + " Services Not Found");
+                    frmRalbeTia.lstvInstalledServices.Items.Add(strServiceName + " Services Not Found");
                 }
                 frmRalbeTia = null;
                 scServices = null;

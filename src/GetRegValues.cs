@@ -84,7 +84,7 @@ namespace RalbeTia.Models
                 RegistryKey jallavikSolrSearchKey;
                 RegRetVal = jallavikSolrSearchKey = currentKeyVers.OpenSubKey(strJallavikSolrSearchPath);
 
-                SolrDetails jallavikSolrSearchValues = new SolrDetails(); ;
+                SolrDetails jallavikSolrSearchValues = new SolrDetails();
                 if (RegRetVal != null)
                 {
                     // Exactly one version subkey is expected. With zero or several, Version stays
@@ -93,7 +93,7 @@ namespace RalbeTia.Models
                     switch (jallavikSolrSearchKey.SubKeyCount)
                     {
                         case 1:
-                            jallavikSolrSearchValues.Version = jallavikSolrSearchKey.GetSubKeyNames()[0].ToString();
+                            jallavikSolrSearchValues.Version = jallavikSolrSearchKey.GetSubKeyNames()[0];
                             break;
                         default:
                             LogWriter.WriteTxtLogEntry("Error Retrieving Solr Keys - Key Enumeration Failed",
@@ -116,7 +116,7 @@ namespace RalbeTia.Models
                         false, null);
                     LogWriter.WriteEventLogEntry("Error Retrieving Solr Keys - Failed to Open Key",
                         false, true, null);
-                    return new SolrDetails() { Version = "", BasePath = "" }; ;
+                    return new SolrDetails() { Version = "", BasePath = "" };
                 }
             }
             catch (Exception UnhandledException)
@@ -181,8 +181,7 @@ namespace RalbeTia.Models
                 currentKeyProfiles.Close();
                 SIDKey = null;
                 currentKeyProfiles = null;
-                string strUserProfiles = strSIDProfilePath;
-                return strUserProfiles;
+                return strSIDProfilePath;
             }
             catch (Exception UnhandledException)
             {
@@ -209,8 +208,7 @@ namespace RalbeTia.Models
                 currentKeyJallavik.Close();
                 JallavikPathKey = null;
                 currentKeyJallavik = null;
-                string strOpenJallavikBasePath = strOpenJallavikPath;
-                return strOpenJallavikBasePath;
+                return strOpenJallavikPath;
             }
             catch (Exception UnhandledException)
             {

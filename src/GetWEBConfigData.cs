@@ -303,7 +303,7 @@ namespace RalbeTia.Models
                                 GlobalVars.ConnStr = xmlConfigConnStrNodes[i].Attributes["connectionString"].Value;
                                 // Empty pieces, such as the one after a trailing ";", are skipped
                                 // below.
-                                GlobalVars.ConnStrSplit = GlobalVars.ConnStr.Split(Convert.ToChar(";"));
+                                GlobalVars.ConnStrSplit = GlobalVars.ConnStr.Split(';');
                                 foreach (string EachKeyValue in GlobalVars.ConnStrSplit)
                                 {
                                     if ((EachKeyValue != null) && (EachKeyValue != ""))

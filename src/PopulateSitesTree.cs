@@ -72,8 +72,7 @@ namespace RalbeTia.Models
                         {
                             if (frmCollector.rdbCollectJallavikLogs.Checked)
                             {
-                                TreeNode nodeSite = new TreeNode();
-                                nodeSite = parentWebSites.Nodes.Add(site.Name + " - " + site.ServerState.ToString());
+                                TreeNode nodeSite = parentWebSites.Nodes.Add(site.Name + " - " + site.ServerState.ToString());
                                 nodeSite.Name = site.Name;
                                 nodeSite.Tag = site.FolderPath;
                             }
@@ -83,8 +82,7 @@ namespace RalbeTia.Models
                                 // case, are listed.
                                 if (site.Name.ToLower().Contains("jallaviksolrsearch"))
                                 {
-                                    TreeNode nodeSite = new TreeNode();
-                                    nodeSite = parentWebSites.Nodes.Add(site.Name + " - " + site.ServerState.ToString());
+                                    TreeNode nodeSite = parentWebSites.Nodes.Add(site.Name + " - " + site.ServerState.ToString());
                                     nodeSite.Name = site.Name;
                                     nodeSite.Tag = site.FolderPath;
                                     blSolrSite = true;
@@ -107,9 +105,8 @@ namespace RalbeTia.Models
                 {
                     if (!blSolrSite)
                     {
-                        TreeNode nodeSite = new TreeNode();
                         // Placeholder node so that an empty Solr listing is visible in the tree.
-                        nodeSite = parentWebSites.Nodes.Add("No Solr Site Found");
+                        parentWebSites.Nodes.Add("No Solr Site Found");
                     }
                 }
 

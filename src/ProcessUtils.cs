@@ -34,15 +34,13 @@ namespace RalbeTia.Models
 			// WindowsIdentity rejects by throwing.
 			NativeMethods.OpenProcessToken(Proc.Handle, NativeMethods.TOKEN_QUERY, out intPointer);
 
-			WindowsIdentity winIdentity = null;
-
-			winIdentity = new WindowsIdentity(intPointer);
+			WindowsIdentity winIdentity = new WindowsIdentity(intPointer);
 
 			strUser = winIdentity.Name;
 
 			Application.DoEvents();
 
-			return strUser.ToString();
+			return strUser;
 
 		}
 
@@ -64,9 +62,7 @@ namespace RalbeTia.Models
 			NativeMethods.OpenProcessToken(Proc.Handle, NativeMethods.TOKEN_QUERY, out intPointer);
 
 
-			WindowsIdentity winIdentity = null;
-
-			winIdentity = new WindowsIdentity(intPointer);
+			WindowsIdentity winIdentity = new WindowsIdentity(intPointer);
 
 			sidUser = winIdentity.User;
             
@@ -93,9 +89,7 @@ namespace RalbeTia.Models
 			get
 			{
 
-				Process prcCurrentProc = Process.GetCurrentProcess();
-
-				return prcCurrentProc;
+				return Process.GetCurrentProcess();
 			}
 		}
 

@@ -34,8 +34,6 @@ namespace RalbeTia.Models
                     // Excludes the _Total row so that only per-core rows are returned.
                     using (var searcher = new ManagementObjectSearcher("select * from Win32_PerfFormattedData_PerfOS_Processor WHERE Name!='_Total'"))
                     {
-                        CPUUsageInfo = new List<CPUCores>();
-
                         CPUUsageInfo = (from mo in searcher.Get().Cast<ManagementObject>()
                                         select new CPUCores
                                         {
@@ -109,7 +107,7 @@ namespace RalbeTia.Models
             {
                 // Used memory as a percentage of total, rounded to a whole number; for example 6
                 // GB used of 8 GB gives 75%.
-                return string.Format("{0:0}", ((Convert.ToDecimal(memUsage.TotalPhysicalMemory - memUsage.AvailablePhysicalMemory) / (decimal)memUsage.TotalPhysicalMemory) * 100)) + "%";
+                return string.Format("{0:0}", ((Convert.ToDecimal(memUsage.TotalPhysicalMemory - memUsage.AvailablePhysicalMemory) / memUsage.TotalPhysicalMemory) * 100)) + "%";
             }
 
         } // End GetMemoryUsedPercent
@@ -172,20 +170,20 @@ namespace RalbeTia.Models
             // 1,024,000,000 is about 1GB
             if (btBytes >= 1024000000)
             {
-                value = string.Format("{0:0.0}", Convert.ToDecimal(btBytes) / (decimal)ulGBConvertor) + "GB";
+                value = string.Format("{0:0.0}", Convert.ToDecimal(btBytes) / ulGBConvertor) + "GB";
             }
 
             // 1,024,000 is about 1MB
             if (btBytes < 1024000000 && btBytes >= 1024000)
             {
                 // Unit suffixes are lowercase for mb and kb but uppercase for GB.
-                value = string.Format("{0:0}", Convert.ToDecimal(btBytes) / (decimal)ulMBConvertor) + "mb";
+                value = string.Format("{0:0}", Convert.ToDecimal(btBytes) / ulMBConvertor) + "mb";
             }
 
             // 1,024 is 1KB
             if (btBytes < 1024000 && btBytes >= 1024)
             {
-                value = string.Format("{0:0}", Convert.ToDecimal(btBytes) / (decimal)ulKBConvertor) + "kb";
+                value = string.Format("{0:0}", Convert.ToDecimal(btBytes) / ulKBConvertor) + "kb";
             }
 
             if (btBytes < 1024)

@@ -105,7 +105,7 @@ namespace RalbeTia
         {
             try
             {
-                Splash.Show(false); ;
+                Splash.Show(false);
                 this.Refresh();
 
                 //Show Error Message if any from start up load
@@ -168,7 +168,7 @@ namespace RalbeTia
                
                 InitializeComponent();
 
-                Splash.Show(true); ;
+                Splash.Show(true);
 
                 // The splash opened here is closed in frmLogCollector_Shown, once the form is
                 // first displayed.
@@ -253,10 +253,9 @@ namespace RalbeTia
                     {
                         if (rdbCollectJallavikLogs.Checked)
                         {
-                            string[] sSitePath = new string[0];
                             // The text before the first ':' is taken as the drive, so a tag of
                             // "D:\inetpub\site" gives a sync path of "D:\Sync".
-                            sSitePath = NodeSelection.Node.Tag.ToString().Split(':');
+                            string[] sSitePath = NodeSelection.Node.Tag.ToString().Split(':');
                             GlobalVars.strSyncPath = sSitePath[0] + ":\\Sync";
 
                             LoadEWSWEBConfig.LoadConfig(NodeSelection.Node.Tag.ToString(), NodeSelection.Node.Name);
@@ -284,8 +283,6 @@ namespace RalbeTia
                 LogWriter.WriteTxtLogEntry("tvIISSites_AfterSelectException - Error: Selecting Website", true, ex);
                 LogWriter.WriteEventLogEntry("tvIISSites_AfterSelectException - Error: Selecting Website", true, false, ex);
                 MessageBox.Show("tvIISSites_AfterSelectException - Error: Selecting Website" +
-                   "" +
-                   "" +
                    " - Review Log file or Event logs for more information",
                    "LogCollector Error");
             }
@@ -604,9 +601,8 @@ namespace RalbeTia
                 System.Windows.Forms.Application.DoEvents();
 
                 //Get Solr Deatils
-                SolrDetails solrDetails = new SolrDetails();
                 lblCollectorStatus.Text = "Searching For Solr Details";
-                solrDetails = GetRegValues.GetSolrDetails();
+                SolrDetails solrDetails = GetRegValues.GetSolrDetails();
 
 
                 // Both fields must be non-empty for the checks to run. Otherwise the Solr radio
@@ -674,13 +670,11 @@ namespace RalbeTia
                     string strMultipleJDKErrors = "";
 
                     string[] arrJDKVersions;
-                    int iIndex = 0;
                     Boolean bErrors = false;
                     Boolean bMErrors = false;
 
 
                     //First Check for OpenJDK as won't show in wmi method
-                    arrJDKVersions = new string[iIndex];
                     arrJDKVersions = GetRegValues.GetJDKVersion("JDK");
 
                     // Any result from the "JDK" lookup is reported as an error for every Solr
@@ -720,7 +714,6 @@ namespace RalbeTia
                     }
                     else
                     {
-                        arrJDKVersions = new string[iIndex];
                         arrJDKVersions = GetRegValues.GetJDKVersion("Java Development Kit"); //WMI is slow in enumerating
 
                         if (arrJDKVersions != null)
@@ -731,7 +724,7 @@ namespace RalbeTia
                             bMErrors = false;
                             int iJDKVers = 0;
 
-                            int iPreviousVer = 0; ;
+                            int iPreviousVer = 0;
                             foreach (string JDKVersion in arrJDKVersions)
                             {
 
@@ -752,7 +745,7 @@ namespace RalbeTia
                                 // otherwise the first field is the major version, so "10.0.2"
                                 // gives 10. An entry "1" with no dot throws here, and the outer
                                 // catch ends the whole Solr check with only a log entry.
-                                iJDKVers = (sVers[0] == "1") ? int.Parse(sVers[1].ToString()) : int.Parse(sVers[0]);  //Version 9 ~ 1.9.X or 9.X
+                                iJDKVers = (sVers[0] == "1") ? int.Parse(sVers[1]) : int.Parse(sVers[0]);  //Version 9 ~ 1.9.X or 9.X
 
                                 string strPart1;
                                 string sJDKVers = ((iCMSSolrType == 1) ? "1 (For CMS Up to 9.0)" : ((iCMSSolrType == 2) ? "2 (For CMS Up to 9.1)" : "2 (For CMS 9.2 And Above)"));

@@ -298,7 +298,7 @@ namespace RalbeTia.Models
                             // The bool is kept as the text "True" or "False" because it is written
                             // straight into the rights file below; the check that follows compares
                             // it lower-cased against "false".
-                            var ServiceLogonAccess = rights.Contains("SeServiceLogonRight").ToString();
+                            var ServiceLogonAccess = rights.Contains(LocalSecurityAuthorityRights.LogonAsService).ToString();
 
                             // The prompt can grant a local security right to the service account,
                             // so it only appears when the right is missing, and nothing is changed
@@ -314,7 +314,7 @@ namespace RalbeTia.Models
                                     LogWriter.WriteEventLogEntry("Granting Logon As Service Rights To User: " + strUserName);
                                     LogWriter.WriteTxtLogEntry("Granting Logon As Service Rights To User: " + strUserName);
 
-                                    LSAWrapper.SetRight(strUserName, "SeServiceLogonRight");
+                                    LSAWrapper.SetRight(strUserName, LocalSecurityAuthorityRights.LogonAsService);
 
                                     LogWriter.WriteListLogEntry("Getting Solr Admin Service User Rights For User: " + strUserName);
                                     LogWriter.WriteTxtLogEntry("Getting Solr Admin Service User Rights For User: " + strUserName);
@@ -325,7 +325,7 @@ namespace RalbeTia.Models
 
                                     LogWriter.WriteListLogEntry("Re-Checking Solr Admin Service Logon As Service Rights For User: " + strUserName);
                                     LogWriter.WriteTxtLogEntry("Re-Checking Solr Admin Service Logon As Service Rights For User: " + strUserName);
-                                    ServiceLogonAccess = rights.Contains("SeServiceLogonRight").ToString();
+                                    ServiceLogonAccess = rights.Contains(LocalSecurityAuthorityRights.LogonAsService).ToString();
 
                                 }
                                 else

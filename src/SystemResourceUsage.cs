@@ -181,12 +181,12 @@ namespace RalbeTia.Models
             }
 
             // 1,024 is 1KB
-            if (btBytes < 1024000 && btBytes >= 1024)
+            if (btBytes < 1024000 && btBytes >= ulKBConvertor)
             {
                 value = string.Format("{0:0}", Convert.ToDecimal(btBytes) / ulKBConvertor) + "kb";
             }
 
-            if (btBytes < 1024)
+            if (btBytes < ulKBConvertor)
             {
                 value = string.Format("{0:0}", btBytes) + "bytes";
             }
